@@ -1,0 +1,40 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// After a delay, releases the child rigidbodies and pushes them out from ExPoint.
+/// </summary>
+public class ExploationForce : MonoBehaviour {
+
+
+	public GameObject ExPoint;
+	public List<GameObject> Fagments=new List<GameObject>();
+	public float Power=3;
+	public float Radious=4;
+	public bool isSelfDistruct;
+	public float afterS=2;
+	Rigidbody[] Rges;
+	// Use this for initialization
+	void Start () {
+		// Passing true includes inactive children, because the fragments are switched on only when
+		// they burst.
+		Rges=GetComponentsInChildren<Rigidbody>(true);
+		if(isSelfDistruct)
+		{
+			StartCoroutine(Discurect(afterS));
+		}
+	}
+
+	public IEnumerator Discurect(float f)
+	{
+		yield return new WaitForSeconds(f);
+		foreach(Rigidbody r in Rges)
+		{
+			r.gameObject.SetActive(true);
+			// The fragments must be non-kinematic for the explosion force to move them.
+			r.isKinematic=false;
+			r.AddExplosionForce (Power, ExPoint.transform.position, Radious);
+		}
+	}
+}
