@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class BlockCordinate : MonoBehaviour {
 
-	public enumCurrentLanding cordinate;
+	public CharacterController.enumCurrentLanding cordinate;
 	public bool isDeatavted;
 	// Use this for initialization
 	void Start () {

@@ -30,7 +30,6 @@ public class CharacterController : MonoBehaviour
     public GameObject mainObject;
  
 
-    enum enumAnimationType { Idle, Jump, JumpContinues, Fly, Die, Run, Turn,Win,Falling   }
     enumAnimationType animationType;
     enumAnimationType PrivsAnimationType;
 
@@ -176,6 +175,16 @@ public class CharacterController : MonoBehaviour
     /// </summary>
     void Update()
     {
+        // Keys and auto input arrive here; swipes call UpdateMovement and Jump themselves.
+        enumInputAction action = inputs.GetInputType();
+        if (action == enumInputAction.jump)
+        {
+            Jump();
+        }
+        else if (action != enumInputAction.none)
+        {
+            UpdateMovement(action);
+        }
 
         if (isMoving)
         {

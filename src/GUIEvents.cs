@@ -104,7 +104,7 @@ public class GUIEvents : MonoBehaviour {
 
 		if(WT==enumWeaponType.Gun || WT==enumWeaponType.FlameThrow)
 		{
-			WpCount.text=WeaponSystem.instance.bullets.ToString();
+			WpCount.text=WeaponSystem.instance.Wepon.bullets.ToString();
 
 		}
 		// Progress is the fraction of the level's length travelled, e.g. 250 of 1000 metres gives

@@ -92,7 +92,7 @@ public class MoveStage : MonoBehaviour
         tempSpeed += ((tempSpeedChange * PercentOfCPlete) / 100);
 
 
-        if (CS.currentSpeedType !=  enumSpeedType.Normal)
+        if (CS.currentSpeedType !=  enumSpeedType.normal)
         {
             // A speed effect replaces the distance ramp and is a percentage of the base Speed,
             // e.g. 10 at 50% gives 15 fast or 5 slow.
