@@ -18,6 +18,35 @@ public static class Play
         Steps(1);
     }
 
+    /// <summary>A scene of the test's own, built by the host as the engine would load it.</summary>
+    public static void Scene(System.Action build)
+    {
+        Engine.Reset();
+        Engine.AddScene("Test", build);
+        Engine.LoadScene("Test");
+    }
+
+    /// <summary>Steps until the condition holds, for at most the given seconds.</summary>
+    public static void Until(System.Func<bool> condition, float seconds = 30)
+    {
+        for (int i = 0; i < seconds / Frame && !condition(); i++) Engine.Step(Frame);
+        Assert.True(condition());
+    }
+
+    public static float Metres { get { return MoveStage.Instance.totalMetersTraveld; } }
+
+    public static string Points { get { return GUIEvents.instance.LableCoin.text; } }
+
+    /// <summary>The level-end screen's text, or null while it is not shown.</summary>
+    public static string EndScreen
+    {
+        get
+        {
+            QualatraLevelCompleted end = Object.FindObjectOfType<QualatraLevelCompleted>();
+            return end ? end.GetComponent<UILabel>().text : null;
+        }
+    }
+
     public static void Steps(int frames)
     {
         for (int i = 0; i < frames; i++) Engine.Step(Frame);
@@ -25,7 +54,7 @@ public static class Play
 
     public static void Seconds(float seconds)
     {
-        Steps((int)(seconds / Frame));
+        Steps((int)System.Math.Round(seconds / Frame));
     }
 
     public static void Key(KeyCode key)
