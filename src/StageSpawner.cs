@@ -60,7 +60,7 @@ public class StageSpawner : MonoBehaviour {
 		{
 			next=level.EndBlock;
 		}
-		if(next==null || Blocks.Count==0)
+		if(next==null)
 		{
 			return false;
 		}

@@ -129,8 +129,5 @@ namespace UnityEngine
         public Vector3 point;
     }
 
-    public struct LayerMask
-    {
-        public int value;
-    }
+    public struct LayerMask { }
 }

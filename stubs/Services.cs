@@ -101,7 +101,6 @@ namespace UnityEngine
         public void SetBool(string name, bool value) { parameters[name] = value ? 1 : 0; }
         public bool GetBool(string name) { int v; return parameters.TryGetValue(name, out v) && v != 0; }
         public void SetInteger(string name, int value) { parameters[name] = value; }
-        public int GetInteger(string name) { int v; parameters.TryGetValue(name, out v); return v; }
         public void SetTrigger(string name) { parameters[name] = 1; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
 
@@ -131,9 +130,8 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public Color startColor = Color.white;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class Renderer : Behaviour { }
