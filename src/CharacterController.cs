@@ -1343,7 +1343,7 @@ public void UpdateAnimatiinSpeed()
     public IEnumerator CheckCamDistance()
     {
         yield return new WaitForSeconds(0.5f);
-        camDistance = transform.position.x-mainCam.transform.position.z;
+        camDistance = transform.position.z-mainCam.transform.position.z;
         checkForCam = true;
     }
 

@@ -33,8 +33,6 @@ public class GUIEvents : MonoBehaviour {
 	public static GUIEvents instance;
 	// Use this for initialization
 	void Start () {
-		// Subscribes on the static event but never unsubscribes, so a destroyed instance would
-		// still be called.
 		EventDelegateS.OnItemCollected+=ItemColected;
 		LableCoin.text="0";
 		Ms=MoveStage.Instance;
@@ -42,6 +40,11 @@ public class GUIEvents : MonoBehaviour {
 		StartCoroutine(LoadProgressBar());
 
 		Level.text="Level " + QualatraLevelManager.LevelManager.GetCurrentGroup().ToString() + " . " + QualatraLevelManager.LevelManager.GetCurrentLevelInCurrentGroup().ToString();
+	}
+
+	void OnDestroy()
+	{
+		EventDelegateS.OnItemCollected-=ItemColected;
 	}
 
 	void ItemColected(int points)
@@ -88,10 +91,12 @@ public class GUIEvents : MonoBehaviour {
 			{
 			case enumWeaponType.Gun:
 				Gun.SetActive(true);
+				FireThrow.SetActive(false);
 				WpCount.gameObject.SetActive(true);
 				break;
 			case enumWeaponType.FlameThrow:
 				FireThrow.SetActive(true);
+				Gun.SetActive(false);
 				WpCount.gameObject.SetActive(true);
 				break;
 			case enumWeaponType.Sword:

@@ -22,7 +22,7 @@ public class Instruction : MonoBehaviour
 			return;
 		if (isStarted)
 		{
-			if (Input.GetMouseButton(0))
+			if (Input.GetMouseButtonDown(0))
 			{
 				// Time must restore before the coroutine, since WaitForSeconds uses scaled time
 				// and would never finish at scale 0.

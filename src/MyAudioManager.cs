@@ -41,9 +41,7 @@ public class MyAudioManager : MonoBehaviour {
         {
 
             int tempint = PlayerPrefs.GetInt("MusicActive", 1);
-            // At start music plays only when MusicActive is 0, unlike the scene change and toggle
-            // paths, which use 1.
-            if (tempint == 0)
+            if (tempint == 1)
             {
 
                 if (AH.Ac)
@@ -86,7 +84,7 @@ public class MyAudioManager : MonoBehaviour {
                     {
                         // Same named clip is not restarted, so music carries on across scenes
                         // sharing it.
-                        if (GetComponent<AudioSource>().clip.name != AH.Ac.name)
+                        if (GetComponent<AudioSource>().clip == null || GetComponent<AudioSource>().clip.name != AH.Ac.name)
                         {
                             GetComponent<AudioSource>().clip = AH.Ac;
                             GetComponent<AudioSource>().Play();

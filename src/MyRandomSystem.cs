@@ -52,8 +52,8 @@ public class MyRandomSystem : MonoBehaviour
 
     /// <summary>
     /// Picks a frequency for the level, redrawing while that frequency is capped or still in its
-    /// delay. After 100 redraws it gives up and returns the last pick unchecked. LoopCount is
-    /// static, so it carries over between calls until a success resets it.
+    /// delay. After 100 redraws it gives up and returns the last pick unchecked. Every return
+    /// resets LoopCount.
     /// </summary>
     public static  enumSpawnFrequent getFrequent(int levlNo)
     {
@@ -144,8 +144,8 @@ public class MyRandomSystem : MonoBehaviour
                 else
                 {
                     // A frequency with no settings row for this level is returned at once.
-                    // LoopCount is not reset here.
                     isFound = true;
+                    LoopCount = 0;
                     return s;
 
                 }
@@ -457,8 +457,7 @@ public class MyRandomSystem : MonoBehaviour
 
     /// <summary>
     /// Allows the same value to repeat while the slot's Count is at most ContinuesNoTime. Count
-    /// rises on every return and is never reset for the matching slot itself, so after enough calls
-    /// repeats are refused for good.
+    /// rises on every repeat and starts again at 1 when the value changes.
     /// </summary>
     public static int GetRandomNumber(int f, int t,int ContinuesNoTime, string varibale)
     {
@@ -520,9 +519,7 @@ public class MyRandomSystem : MonoBehaviour
                     findDifferentnNo = true;
                 
                     s2.lastValue = ranNo;
-                    s2.Count++;
-                    // Runs after lastValue is set to ranNo, so the slot just updated is skipped
-                    // and its Count keeps growing.
+                    s2.Count = 1;
                     HoldRendomSettings.Where(m => m.lastValue != ranNo && m.varibale == varibale).ToList().ForEach(m=>m.Count=0);
                     return ranNo;
 
@@ -606,7 +603,8 @@ public class MyRandomSystem : MonoBehaviour
         int counter = 0;
         while (!findDifferentnNo)
         {
-            ranNo = UnityEngine.Random.Range(f, t);
+            // The first pass keeps the draw that the required part counted.
+            if (counter > 0) ranNo = UnityEngine.Random.Range(f, t);
             counter++;
 
             if (counter > 10)
@@ -643,7 +641,7 @@ public class MyRandomSystem : MonoBehaviour
                     findDifferentnNo = true;
 
                     s2.lastValue = ranNo;
-                    s2.Count++;
+                    s2.Count = 1;
                     HoldRendomSettings.Where(m => m.lastValue != ranNo && m.varibale == varibale).ToList().ForEach(m => m.Count = 0);
                     return ranNo;
 
@@ -722,7 +720,7 @@ public class MyRandomSystem : MonoBehaviour
                     findDifferentnNo = true;
 
                     s2.Fvalue = ranNo;
-                    s2.Count++;
+                    s2.Count = 1;
                     HoldRendomSettingsFloat.Where(m => m.Fvalue != ranNo && m.varibale == varibale).ToList().ForEach(m => m.Count = 0);
                     return ranNo;
 

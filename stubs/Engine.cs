@@ -374,6 +374,7 @@ namespace UnityEngine
             if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
             foreach (GameObject d in g.Tree().ToArray())
             {
+                foreach (MonoBehaviour mb in d.components.OfType<MonoBehaviour>().Where(m => m.awoken)) Call(mb, "OnDestroy", null);
                 d.destroyed = true;
                 objects.Remove(d);
                 foreach (Component c in d.components) if (c is MonoBehaviour) behaviours.Remove((MonoBehaviour)c);
@@ -384,6 +385,7 @@ namespace UnityEngine
         {
             if (c.destroyed) return;
             if (c.gameObject.activeInHierarchy) Activate(c, false);
+            if (c is MonoBehaviour && ((MonoBehaviour)c).awoken) Call((MonoBehaviour)c, "OnDestroy", null);
             c.destroyed = true;
             c.gameObject.components.Remove(c);
             if (c is MonoBehaviour) behaviours.Remove((MonoBehaviour)c);

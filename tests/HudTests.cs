@@ -18,6 +18,10 @@ public class HudTests
         Assert.Equal("5", hud.WpCount.text);
         Assert.Equal(new[] { "Gun", "5" }, Engine.Labels);
 
+        WeaponSystem.instance.Wepon.WeponType = enumWeaponType.FlameThrow;
+        Play.Steps(1);
+        Assert.True(hud.FireThrow.activeSelf);
+        Assert.False(hud.Gun.activeSelf);
         WeaponSystem.instance.Wepon.WeponType = enumWeaponType.Sword;
         Play.Steps(1);
         Assert.False(hud.Gun.activeSelf);
@@ -60,11 +64,14 @@ public class HudTests
         Play.Seconds(1);
         Assert.True(Play.Metres > metres);
 
+        GUIEvents oldHud = GUIEvents.instance;
         pauseButton.Pause.SendMessage("OnClick");
         restartButton.gameObject.SendMessage("OnClick");
         Play.Steps(1);
         Assert.Equal(1, Time.timeScale);
         Assert.NotEqual(pauseButton, Object.FindObjectOfType<ButtonClickEvent>());
         Assert.True(Play.Metres < 1);
+        EventDelegateS.ItemCollected(5);
+        Assert.Equal(0, oldHud.totalPoints);
     }
 }

@@ -46,6 +46,8 @@ public class RandomTests
             int[] run = Enumerable.Range(0, 4).Select(i => MyRandomSystem.GetRandomNumber(0, 1000, 0, "req", 7, 3)).ToArray();
             Assert.Contains(7, run);
         }
+        string often = string.Concat(Enumerable.Range(0, 300).Select(i => MyRandomSystem.GetRandomNumber(0, 10, 1000, "often", 7, 3) == 7 ? "7" : "-"));
+        Assert.DoesNotContain("----", often);
     }
 
     [Fact]

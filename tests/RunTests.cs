@@ -54,8 +54,10 @@ public class RunTests
         GameObject prompt = ReferenceObject.Instance._refObjets.Find(m => m.RefName == Scenes.Prompt).Obj;
         Play.Until(() => Play.Metres > 36);
         CharacterState.Instance.ChangeSpeed(enumSpeedType.Undestructable);
+        Input.PressMouse(0);
         Play.Until(() => Time.timeScale == 0);
         Play.Steps(2);
+        Input.ReleaseMouse(0);
 
         Assert.True(prompt.activeSelf);
         float metres = Play.Metres;

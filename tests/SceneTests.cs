@@ -62,5 +62,15 @@ public class SceneTests
         PlayerPrefs.SetInt("SoundsActive", 0);
         CharacterController.instance.HandelCoinCollistion(Object.FindObjectOfType<Items>());
         Assert.Empty(CharacterController.instance.GetComponent<AudioSource>().OneShots);
+
+        Engine.AddScene("Quiet", () => new GameObject("MyAudioManager").AddComponent<AudioSource>().gameObject.AddComponent<MyAudioManager>());
+        Engine.Reset();
+        Engine.LoadScene("Quiet");
+        Play.Steps(1);
+        music = MyAudioManager.instance.GetComponent<AudioSource>();
+        Application.LoadLevel("Bridge");
+        Play.Steps(2);
+        Assert.Equal("menu", music.clip.name);
+        Assert.True(music.isPlaying);
     }
 }
