@@ -604,7 +604,7 @@ public class MyRandomSystem : MonoBehaviour
         while (!findDifferentnNo)
         {
             // The first pass keeps the draw that the required part counted.
-            if (counter > 0) ranNo = UnityEngine.Random.Range(f, t);
+            if (counter > 0) { ranNo = UnityEngine.Random.Range(f, t); }
             counter++;
 
             if (counter > 10)
