@@ -51,7 +51,7 @@ public class CharacterState : MonoBehaviour {
 			{
 				CharacterPartical.GetComponent<ParticleSystem>().startColor=Color.red;
 				isBlinkStart=true;
-				StartCoroutine(Blink());
+				StartCoroutine("Blink");
 			}
 
 		}
@@ -125,11 +125,12 @@ public class CharacterState : MonoBehaviour {
 	/// </summary>
 	IEnumerator Blink()
 	{
-		while(isChangeSpeedInPross==false)
+		while(isChangeSpeedInPross)
 		{
 			CharacterPartical.SetActive(false);
 			yield return new WaitForSeconds(0.05f);
 			CharacterPartical.SetActive(true);
+			yield return new WaitForSeconds(0.05f);
 		}
 
 		yield return null;
