@@ -87,7 +87,7 @@ public class CharacterController : MonoBehaviour
         WeaponSystem[] objects = FindObjectsOfType(typeof(WeaponSystem)) as WeaponSystem[];
       
         // The first target is the middle of the floor at the runner's current depth.
-        MoveTo = new Vector3(0, -_m3, transform.position.z);
+        MoveTo = new Vector3(0, -sideDistance, transform.position.z);
         
         isMoving = true;
     }
@@ -391,7 +391,7 @@ public class CharacterController : MonoBehaviour
 
 
 
-                GameObject FailCanvas = Instantiate((ReferenceObject.Instance._refObjets.Find(m => m.RefName == "Win")).Obj);
+                Instantiate(ReferenceObject.Instance._refObjets.Find(m => m.RefName == "Win").Obj);
             if (PlayerPrefs.GetInt("SoundsActive", 1) == 1)
                     if (DieSound)
                         GetComponent<AudioSource>().PlayOneShot(DieSound);
@@ -796,8 +796,8 @@ public void UpdateAnimatiinSpeed()
 
     /// <summary>
     /// Returns the target point for CurrentPostion, reached from PreviosPostion. Edge lanes sit at
-    /// ±2 along a side and the sides sit at ±_m3 (2.3) from the centre, so BottomLeft is (-2,
-    /// -2.3). When the step crosses onto a new side, it also sets RotateTO and currentLanding,
+    /// ±2 along a side and the sides sit at ±sideDistance (2.3) from the centre, so BottomLeft is
+    /// (-2, -2.3). When the step crosses onto a new side, it also sets RotateTO and currentLanding,
     /// starts the rotation and plays RotationSound. For a pair of positions it does not handle, it
     /// clears isMoving and returns Vector3.zero.
     /// </summary>
@@ -818,20 +818,20 @@ public void UpdateAnimatiinSpeed()
                     if (PlayerPrefs.GetInt("SoundsActive", 1) == 1)
                         if (RotationSound)
                             GetComponent<AudioSource>().PlayOneShot(RotationSound);
-                    return new Vector3(0, -_m3, transform.position.z);
+                    return new Vector3(0, -sideDistance, transform.position.z);
 
                 }
                 else
                 {
                     isMoving = true;
-                    return new Vector3(0, -_m3, transform.position.z);
+                    return new Vector3(0, -sideDistance, transform.position.z);
                 }
             case enumPos.BottomLeft:
                 if (PreviosPostion == enumPos.Bottom)
                 {
 
                     isMoving = true;
-                    return new Vector3(-2, -_m3, transform.position.z);
+                    return new Vector3(-2, -sideDistance, transform.position.z);
                 }
                 if (PreviosPostion == enumPos.LeftRigt)
                 {
@@ -843,14 +843,14 @@ public void UpdateAnimatiinSpeed()
                             GetComponent<AudioSource>().PlayOneShot(RotationSound);
                     isMoving = true;
                     animationType = enumAnimationType.Run;
-                    return new Vector3(-2, -_m3, transform.position.z);
+                    return new Vector3(-2, -sideDistance, transform.position.z);
                 }
                 break;
             case enumPos.BottomRight:
                 if (PreviosPostion == enumPos.Bottom)
                 {
                     isMoving = true;
-                    return new Vector3(2, -_m3, transform.position.z);
+                    return new Vector3(2, -sideDistance, transform.position.z);
                 }
                 if (PreviosPostion == enumPos.RightLeft)
                 {
@@ -862,7 +862,7 @@ public void UpdateAnimatiinSpeed()
                     if (PlayerPrefs.GetInt("SoundsActive", 1) == 1)
                         if (RotationSound)
                             GetComponent<AudioSource>().PlayOneShot(RotationSound);
-                    return new Vector3(2, -_m3, transform.position.z);
+                    return new Vector3(2, -sideDistance, transform.position.z);
                 }
                 break;
 
@@ -881,17 +881,17 @@ public void UpdateAnimatiinSpeed()
                     if (PlayerPrefs.GetInt("SoundsActive", 1) == 1)
                         if (RotationSound)
                             GetComponent<AudioSource>().PlayOneShot(RotationSound);
-                    return new Vector3(-_m3, 0, transform.position.z);
+                    return new Vector3(-sideDistance, 0, transform.position.z);
                 }
                 else
                 {
-                    return new Vector3(-_m3, 0, transform.position.z);
+                    return new Vector3(-sideDistance, 0, transform.position.z);
                 }
             case enumPos.LeftLeft:
                 if (PreviosPostion == enumPos.Left)
                 {
                     isMoving = true;
-                    return new Vector3(-_m3, 2, transform.position.z);
+                    return new Vector3(-sideDistance, 2, transform.position.z);
                 }
                 if (PreviosPostion == enumPos.TopRight)
                 {
@@ -903,14 +903,14 @@ public void UpdateAnimatiinSpeed()
                     if (PlayerPrefs.GetInt("SoundsActive", 1) == 1)
                         if (RotationSound)
                             GetComponent<AudioSource>().PlayOneShot(RotationSound);
-                    return new Vector3(-_m3, 2, transform.position.z);
+                    return new Vector3(-sideDistance, 2, transform.position.z);
                 }
                 break;
             case enumPos.LeftRigt:
                 if (PreviosPostion == enumPos.Left)
                 {
                     isMoving = true;
-                    return new Vector3(-_m3, -2, transform.position.z);
+                    return new Vector3(-sideDistance, -2, transform.position.z);
                 }
                 if (PreviosPostion == enumPos.BottomLeft)
                 {
@@ -922,7 +922,7 @@ public void UpdateAnimatiinSpeed()
                     if (PlayerPrefs.GetInt("SoundsActive", 1) == 1)
                         if (RotationSound)
                             GetComponent<AudioSource>().PlayOneShot(RotationSound);
-                    return new Vector3(-_m3, -2, transform.position.z);
+                    return new Vector3(-sideDistance, -2, transform.position.z);
                 }
                 break;
             #endregion
@@ -942,16 +942,16 @@ public void UpdateAnimatiinSpeed()
                     if (PlayerPrefs.GetInt("SoundsActive", 1) == 1)
                         if (RotationSound)
                             GetComponent<AudioSource>().PlayOneShot(RotationSound);
-                    return new Vector3(0, _m3, transform.position.z);
+                    return new Vector3(0, sideDistance, transform.position.z);
                 }
                 isMoving = true;
-                return new Vector3(0, _m3, transform.position.z);
+                return new Vector3(0, sideDistance, transform.position.z);
 
             case enumPos.TopLeft:
                 if (PreviosPostion == enumPos.Top)
                 {
                     isMoving = true;
-                    return new Vector3(2, _m3, transform.position.z);
+                    return new Vector3(2, sideDistance, transform.position.z);
                 }
                 if (PreviosPostion == enumPos.RigitRight)
                 {
@@ -963,14 +963,14 @@ public void UpdateAnimatiinSpeed()
                     if (PlayerPrefs.GetInt("SoundsActive", 1) == 1)
                         if (RotationSound)
                             GetComponent<AudioSource>().PlayOneShot(RotationSound);
-                    return new Vector3(2, _m3, transform.position.z);
+                    return new Vector3(2, sideDistance, transform.position.z);
                 }
                 break;
             case enumPos.TopRight:
                 if (PreviosPostion == enumPos.Top)
                 {
                     isMoving = true;
-                    return new Vector3(-2, _m3, transform.position.z);
+                    return new Vector3(-2, sideDistance, transform.position.z);
                 }
                 if (PreviosPostion == enumPos.LeftLeft)
                 {
@@ -982,7 +982,7 @@ public void UpdateAnimatiinSpeed()
                     if (PlayerPrefs.GetInt("SoundsActive", 1) == 1)
                         if (RotationSound)
                             GetComponent<AudioSource>().PlayOneShot(RotationSound);
-                    return new Vector3(-2, _m3, transform.position.z);
+                    return new Vector3(-2, sideDistance, transform.position.z);
                 }
                 break;
             #endregion
@@ -999,15 +999,15 @@ public void UpdateAnimatiinSpeed()
                     if (PlayerPrefs.GetInt("SoundsActive", 1) == 1)
                         if (RotationSound)
                             GetComponent<AudioSource>().PlayOneShot(RotationSound);
-                    return new Vector3(_m3, 0, transform.position.z);
+                    return new Vector3(sideDistance, 0, transform.position.z);
                 }
                 isMoving = true;
-                return new Vector3(_m3, 0, transform.position.z);
+                return new Vector3(sideDistance, 0, transform.position.z);
             case enumPos.RightLeft:
                 if (PreviosPostion == enumPos.Right)
                 {
                     isMoving = true;
-                    return new Vector3(_m3, -2, transform.position.z);
+                    return new Vector3(sideDistance, -2, transform.position.z);
                 }
                 if (PreviosPostion == enumPos.BottomRight)
                 {
@@ -1019,14 +1019,14 @@ public void UpdateAnimatiinSpeed()
                     if (PlayerPrefs.GetInt("SoundsActive", 1) == 1)
                         if (RotationSound)
                             GetComponent<AudioSource>().PlayOneShot(RotationSound);
-                    return new Vector3(_m3, -2, transform.position.z);
+                    return new Vector3(sideDistance, -2, transform.position.z);
                 }
                 break;
             case enumPos.RigitRight:
                 if (PreviosPostion == enumPos.Right)
                 {
                     isMoving = true;
-                    return new Vector3(_m3, 2, transform.position.z);
+                    return new Vector3(sideDistance, 2, transform.position.z);
                 }
                 if (PreviosPostion == enumPos.TopLeft)
                 {
@@ -1038,7 +1038,7 @@ public void UpdateAnimatiinSpeed()
                     if (PlayerPrefs.GetInt("SoundsActive", 1) == 1)
                         if (RotationSound)
                             GetComponent<AudioSource>().PlayOneShot(RotationSound);
-                    return new Vector3(_m3, 2, transform.position.z);
+                    return new Vector3(sideDistance, 2, transform.position.z);
                 }
                 break;
             #endregion
@@ -1053,7 +1053,7 @@ public void UpdateAnimatiinSpeed()
     /// <summary>
     /// Distance from the tunnel centre to each side. The ±2 lane offsets stay inside it.
     /// </summary>
-    float _m3 = 2.3f;
+    float sideDistance = 2.3f;
 
     /// <summary>
     /// Writes the resting point of CurrentPostion into SimpleMoveTo, using the same coordinates as
@@ -1064,15 +1064,15 @@ public void UpdateAnimatiinSpeed()
         switch (CurrentPostion)
         {
             case enumPos.Bottom:
-                SimpleMoveTo = new Vector3(0, -_m3, transform.position.z);
+                SimpleMoveTo = new Vector3(0, -sideDistance, transform.position.z);
 
                 break;
             case enumPos.BottomLeft:
-                SimpleMoveTo = new Vector3(-2, -_m3, transform.position.z);
+                SimpleMoveTo = new Vector3(-2, -sideDistance, transform.position.z);
 
                 break;
             case enumPos.BottomRight:
-                SimpleMoveTo = new Vector3(2, -_m3, transform.position.z);
+                SimpleMoveTo = new Vector3(2, -sideDistance, transform.position.z);
 
                 break;
 
@@ -1080,14 +1080,14 @@ public void UpdateAnimatiinSpeed()
             #region sec2
 
             case enumPos.Left:
-                SimpleMoveTo = new Vector3(-_m3, 0, transform.position.z);
+                SimpleMoveTo = new Vector3(-sideDistance, 0, transform.position.z);
                 break;
             case enumPos.LeftLeft:
-                SimpleMoveTo = new Vector3(-_m3, 2, transform.position.z);
+                SimpleMoveTo = new Vector3(-sideDistance, 2, transform.position.z);
 
                 break;
             case enumPos.LeftRigt:
-                SimpleMoveTo = new Vector3(-_m3, -2, transform.position.z);
+                SimpleMoveTo = new Vector3(-sideDistance, -2, transform.position.z);
 
                 break;
             #endregion
@@ -1095,15 +1095,15 @@ public void UpdateAnimatiinSpeed()
             case enumPos.Top:
 
 
-                SimpleMoveTo = new Vector3(0, _m3, transform.position.z);
+                SimpleMoveTo = new Vector3(0, sideDistance, transform.position.z);
 
                 break;
             case enumPos.TopLeft:
-                SimpleMoveTo = new Vector3(2, _m3, transform.position.z);
+                SimpleMoveTo = new Vector3(2, sideDistance, transform.position.z);
 
                 break;
             case enumPos.TopRight:
-                SimpleMoveTo = new Vector3(-2, _m3, transform.position.z);
+                SimpleMoveTo = new Vector3(-2, sideDistance, transform.position.z);
 
                 break;
             #endregion
@@ -1111,15 +1111,15 @@ public void UpdateAnimatiinSpeed()
             case enumPos.Right:
 
 
-                SimpleMoveTo = new Vector3(_m3, 0, transform.position.z);
+                SimpleMoveTo = new Vector3(sideDistance, 0, transform.position.z);
 
                 break;
             case enumPos.RightLeft:
-                SimpleMoveTo = new Vector3(_m3, -2, transform.position.z);
+                SimpleMoveTo = new Vector3(sideDistance, -2, transform.position.z);
 
                 break;
             case enumPos.RigitRight:
-                SimpleMoveTo = new Vector3(_m3, 2, transform.position.z);
+                SimpleMoveTo = new Vector3(sideDistance, 2, transform.position.z);
 
                 break;
                 #endregion
@@ -1276,7 +1276,7 @@ public void UpdateAnimatiinSpeed()
         gameObject.SetActive(false);
 
         QualatraLevelCompleted.LevelCompleted.success = true;
-        GameObject FailCanvas = Instantiate((ReferenceObject.Instance._refObjets.Find(m => m.RefName == "Win")).Obj);
+        Instantiate(ReferenceObject.Instance._refObjets.Find(m => m.RefName == "Win").Obj);
     }
 
     /// <summary>
@@ -1295,7 +1295,7 @@ public void UpdateAnimatiinSpeed()
         yield return new WaitForSeconds(1.8f);
        QualatraLevelCompleted.LevelCompleted.success =false;
         
-                GameObject FailCanvas = Instantiate((ReferenceObject.Instance._refObjets.Find(m => m.RefName == "Win")).Obj);
+                Instantiate(ReferenceObject.Instance._refObjets.Find(m => m.RefName == "Win").Obj);
 
     }
 
@@ -1334,7 +1334,7 @@ public void UpdateAnimatiinSpeed()
         QualatraLevelCompleted.LevelCompleted.score = totalScore;
         QualatraLevelCompleted.LevelCompleted.stars = DamonCount;
 
-        GameObject FailCanvas = Instantiate((ReferenceObject.Instance._refObjets.Find(m => m.RefName == "Win")).Obj);
+        Instantiate(ReferenceObject.Instance._refObjets.Find(m => m.RefName == "Win").Obj);
     }
 
     /// <summary>
@@ -1353,7 +1353,6 @@ public void UpdateAnimatiinSpeed()
     /// </summary>
     public void UpdateSpeed()
     {
-         float temp = 1.0f /SpeedFactor * MoveStage.Instance.CurrentRunningSpeed;
-        animator.speed = temp;
+        animator.speed = 1.0f /SpeedFactor * MoveStage.Instance.CurrentRunningSpeed;
     }
 }

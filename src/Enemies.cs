@@ -74,8 +74,8 @@ public class Enemies : MonoBehaviour {
 			return;
 		}
 
-		AnimatorStateInfo f=CharacterController.instance.animator.GetCurrentAnimatorStateInfo(0);
-		if(f.nameHash == CharacterController.Attack_sword || f.nameHash == CharacterController.Attack_Fire)
+		AnimatorStateInfo stateInfo=CharacterController.instance.animator.GetCurrentAnimatorStateInfo(0);
+		if(stateInfo.nameHash == CharacterController.Attack_sword || stateInfo.nameHash == CharacterController.Attack_Fire)
 		{
 			CheckForAction(collision.collider,0,true);
 		}
@@ -119,8 +119,8 @@ public class Enemies : MonoBehaviour {
 			return;
 		}
 
-		AnimatorStateInfo f=CharacterController.instance.animator.GetCurrentAnimatorStateInfo(0);
-		if(f.nameHash == CharacterController.Attack_sword || f.nameHash == CharacterController.Attack_Fire)
+		AnimatorStateInfo stateInfo=CharacterController.instance.animator.GetCurrentAnimatorStateInfo(0);
+		if(stateInfo.nameHash == CharacterController.Attack_sword || stateInfo.nameHash == CharacterController.Attack_Fire)
 		{
 			CheckForAction(other,0,true);
 		}
@@ -182,15 +182,15 @@ public class Enemies : MonoBehaviour {
 				return;
 			}
 
-			AnimatorStateInfo TestPoint=CharacterController.instance.animator.GetCurrentAnimatorStateInfo(0);
+			AnimatorStateInfo stateInfo=CharacterController.instance.animator.GetCurrentAnimatorStateInfo(0);
 
 			
 
 			// The player wins the contact while in an attack animation or while the weapon is
 			// firing.
-			if((TestPoint.nameHash == CharacterController.Attack_sword 
-				|| TestPoint.nameHash == CharacterController.Attack_Fire
-				|| TestPoint.nameHash == CharacterController.Attack_sword_Jump)
+			if((stateInfo.nameHash == CharacterController.Attack_sword 
+				|| stateInfo.nameHash == CharacterController.Attack_Fire
+				|| stateInfo.nameHash == CharacterController.Attack_sword_Jump)
 				 || WeaponSystem.instance.isFireStarted)
 			{
 				if(isDisroyable)
@@ -269,7 +269,7 @@ public class Enemies : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(1.2f);
 		QualatraLevelCompleted.LevelCompleted.success=false;
-		GameObject g=(GameObject)Instantiate(ReferenceObject.Instance._refObjets.Find(m=>m.RefName=="Win").Obj);
+		Instantiate(ReferenceObject.Instance._refObjets.Find(m=>m.RefName=="Win").Obj);
 	}
 
 	void PlaySoundClip()
