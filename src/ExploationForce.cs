@@ -14,22 +14,22 @@ public class ExploationForce : MonoBehaviour {
 	public float Radious=4;
 	public bool isSelfDistruct;
 	public float afterS=2;
-	Rigidbody[] Rges;
+	Rigidbody[] Rigidbodies;
 	// Use this for initialization
 	void Start () {
 		// Passing true includes inactive children, because the fragments are switched on only when
 		// they burst.
-		Rges=GetComponentsInChildren<Rigidbody>(true);
+		Rigidbodies=GetComponentsInChildren<Rigidbody>(true);
 		if(isSelfDistruct)
 		{
 			StartCoroutine(Discurect(afterS));
 		}
 	}
 
-	public IEnumerator Discurect(float f)
+	public IEnumerator Discurect(float delay)
 	{
-		yield return new WaitForSeconds(f);
-		foreach(Rigidbody r in Rges)
+		yield return new WaitForSeconds(delay);
+		foreach(Rigidbody r in Rigidbodies)
 		{
 			r.gameObject.SetActive(true);
 			// The fragments must be non-kinematic for the explosion force to move them.

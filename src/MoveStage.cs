@@ -88,8 +88,8 @@ public class MoveStage : MonoBehaviour
         // 15; past the total it keeps rising beyond maxSpeed.
         float tempSpeed = Speed;
         float tempSpeedChange = maxSpeed - Speed;
-        float PercentOfCPlete = ((Instance.totalMetersTraveld / Instance.TotalMeterCanBeTraveled) * 100);
-        tempSpeed += ((tempSpeedChange * PercentOfCPlete) / 100);
+        float PercentComplete = ((Instance.totalMetersTraveld / Instance.TotalMeterCanBeTraveled) * 100);
+        tempSpeed += ((tempSpeedChange * PercentComplete) / 100);
 
 
         if (CS.currentSpeedType !=  enumSpeedType.normal)
@@ -116,13 +116,13 @@ public class MoveStage : MonoBehaviour
        
         CurrentRunningSpeed = tempSpeed;
 
-        Vector3 Speed2 = new Vector3(0, 0, -1) * (tempSpeed * Time.deltaTime);
+        Vector3 frameMove = new Vector3(0, 0, -1) * (tempSpeed * Time.deltaTime);
         // Distance counts the actual movement of this frame, effects included.
-        totalMetersTraveld += Mathf.Abs(Speed2.z);
+        totalMetersTraveld += Mathf.Abs(frameMove.z);
         foreach (GameObject go in Blockes)
         {
 
-            go.transform.position += Speed2;
+            go.transform.position += frameMove;
         }
         UpdateFirst();
     }

@@ -40,8 +40,8 @@ public class MyAudioManager : MonoBehaviour {
         if (AH)
         {
 
-            int tempint = PlayerPrefs.GetInt("MusicActive", 1);
-            if (tempint == 1)
+            int musicActive = PlayerPrefs.GetInt("MusicActive", 1);
+            if (musicActive == 1)
             {
 
                 if (AH.Ac)
@@ -68,7 +68,7 @@ public class MyAudioManager : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        int tempint = PlayerPrefs.GetInt("MusicActive", 1);
+        int musicActive = PlayerPrefs.GetInt("MusicActive", 1);
         if (currentLevel != Application.loadedLevelName)
         {
             
@@ -78,7 +78,7 @@ public class MyAudioManager : MonoBehaviour {
 
               
 
-                if (tempint == 1)
+                if (musicActive == 1)
                 {
                     if (AH.Ac)
                     {
@@ -100,9 +100,9 @@ public class MyAudioManager : MonoBehaviour {
         }
 
         // PrivStatus starts at -1 so the first Update always applies the saved setting.
-        if (PrivStatus != tempint)
+        if (PrivStatus != musicActive)
         {
-            if (tempint == 0)
+            if (musicActive == 0)
             {
                 GetComponent<AudioSource>().Stop();
             }
@@ -111,7 +111,7 @@ public class MyAudioManager : MonoBehaviour {
                 MyAudioHelper AH = FindObjectOfType<MyAudioHelper>();
                 if (AH)
                 {
-                    if (tempint == 1)
+                    if (musicActive == 1)
                     {
                         if (AH.Ac)
                         {
@@ -124,7 +124,7 @@ public class MyAudioManager : MonoBehaviour {
 
                 }
             }
-            PrivStatus = tempint;
+            PrivStatus = musicActive;
         }
 
     }

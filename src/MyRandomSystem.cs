@@ -403,7 +403,7 @@ public class MyRandomSystem : MonoBehaviour
         {
             strHoldRandomSettings s = new strHoldRandomSettings();
             s.varibale = varibale;
-            s.Fvalue = (float)ranNo;
+            s.Fvalue = ranNo;
             HoldRendomSettingsFloat.Add(s);
             return ranNo;
         }
@@ -869,8 +869,7 @@ public class PreScreenAnimation : MonoBehaviour
     {
         // Animator speed scales with movingSpeed. With SpeedFactor 0.2 and movingSpeed 5 it is
         // (1/0.2)*5 = 25. A SpeedFactor of 0 gives infinity.
-        float cureentSpeedRation = (1 / SpeedFactor) * movingSpeed;
-        transform.GetComponentInChildren<Animator>().speed = cureentSpeedRation;
+        transform.GetComponentInChildren<Animator>().speed = (1 / SpeedFactor) * movingSpeed;
         
     }
 }
