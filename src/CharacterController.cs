@@ -1205,13 +1205,13 @@ public void UpdateAnimatiinSpeed()
                     GetComponent<Rigidbody>().velocity = Vector3.up * JumpForce;
                     break;
                 case enumCurrentLanding.Left:
-                    GetComponent<Rigidbody>().velocity = new Vector3(1, 0, 0) * JumpForce;
+                    GetComponent<Rigidbody>().velocity = Vector3.right * JumpForce;
                     break;
                 case enumCurrentLanding.Top:
                     GetComponent<Rigidbody>().velocity = Vector3.down * JumpForce;
                     break;
                 case enumCurrentLanding.Right:
-                    GetComponent<Rigidbody>().velocity = new Vector3(-1, 0, 0) * JumpForce;
+                    GetComponent<Rigidbody>().velocity = Vector3.left * JumpForce;
                     break;
             }
             if (isDoubleJumpStarted)

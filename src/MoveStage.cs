@@ -52,8 +52,7 @@ public class MoveStage : MonoBehaviour
         _StageSpaner = StageSpawner.Instance;
 
         CS = CharacterState.Instance;
-        // -1 keeps the screen from sleeping during play.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     
     }
 
@@ -116,7 +115,7 @@ public class MoveStage : MonoBehaviour
        
         CurrentRunningSpeed = tempSpeed;
 
-        Vector3 frameMove = new Vector3(0, 0, -1) * (tempSpeed * Time.deltaTime);
+        Vector3 frameMove = Vector3.back * (tempSpeed * Time.deltaTime);
         // Distance counts the actual movement of this frame, effects included.
         totalMetersTraveld += Mathf.Abs(frameMove.z);
         foreach (GameObject go in Blockes)
